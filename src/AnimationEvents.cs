@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behavior of its own; Start and Update are empty.
+/// </summary>
+public class AnimationEvents : MonoBehaviour
+{
+    private PlayerContoller mPlayerController;
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
