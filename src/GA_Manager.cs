@@ -45,7 +45,7 @@ public class GA_Manager
             GameAnalytics.NewDesignEvent(eventName);
 		}
     }
-	public static void LogProgressionEvent(GAProgressionStatus status,string world,string point ,string phase,int prize)
+	public static void LogProgressionEvent(GAProgressionStatus status,string world,string point ,string phase,int prize = 0)
 	{
         if (!Constant.isAmazonBuild)
         {

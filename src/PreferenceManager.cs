@@ -90,7 +90,7 @@ public class PreferenceManager
 
 	public static bool GetEPUnlocked()
 	{
-		return PlayerPrefs.GetInt(LEVEL_UNLOCKED, 0) == 11;
+		return PlayerPrefs.GetInt(LEVEL_UNLOCKED, 0) == 1;
 	}
 
 	/////////Dog Toys Usage Setting//////////////
@@ -239,7 +239,7 @@ public class PreferenceManager
 
 	public static void subCoins(int coinsToSubtract)
 	{
-		PlayerPrefs.SetInt("Coins", getCoins() + coinsToSubtract);
+		PlayerPrefs.SetInt("Coins", getCoins() - coinsToSubtract);
 	}
 
 	public static int getCoins()

@@ -1,0 +1,7 @@
+public enum ANIMATION_STATES
+{
+    IDLE,
+    WALK,
+    RUN,
+    STUNN
+}

@@ -1,0 +1,5 @@
+public enum ANIMATION_STATES_DETECTION
+{
+    NONE,
+    DETECT
+}

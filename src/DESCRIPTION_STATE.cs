@@ -1,0 +1,6 @@
+public enum DESCRIPTION_STATE
+{
+    START,
+    HOME,
+    LOADING
+}

@@ -1,0 +1,5 @@
+public enum DOOR_STATE
+{
+    CLOSED,
+    OPEN
+}

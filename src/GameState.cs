@@ -1,0 +1,7 @@
+public enum GameState
+{
+    PLAY,
+    LEVEL_COMPLETE,
+    LEVEL_FAIL,
+    EXIT
+}
