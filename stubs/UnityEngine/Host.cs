@@ -32,6 +32,7 @@ namespace UnityEngine
         /// <summary>Clears every object, scene, timer and setting, for a fresh start.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear();
             queuedInput.Clear(); loads.Clear(); Output.Clear();
             activeScene = pendingScene = -1;
@@ -103,6 +104,9 @@ namespace UnityEngine
             if (pendingScene >= 0) { int next = pendingScene; pendingScene = -1; Load(next); }
         }
 
+        /// <summary>Every active object of the scene, in the order they were made.</summary>
+        public static IEnumerable<GameObject> ActiveObjects() { return Live().Where(go => go.activeInHierarchy); }
+
         internal static IEnumerable<GameObject> Live()
         {
             return objects.Where(go => !go.destroyed && !go.IsPrefab).ToArray();
@@ -135,7 +139,7 @@ namespace UnityEngine
             if (o is GameObject go)
             {
                 for (int i = go.transform.childCount - 1; i >= 0; i--) Kill(go.transform.GetChild(i).gameObject);
-                foreach (Component c in go.components) Kill(c);
+                foreach (Component c in go.components.ToArray()) Kill(c);
                 go.destroyed = true;
                 go.transform.parent = null;
                 objects.Remove(go);

@@ -127,7 +127,7 @@ namespace UnityEngine
     public static class LayerMask
     {
         /// <summary>Host: the layer names, by number, as the project's settings declare them.</summary>
-        public static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        public static string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 
         public static int GetMask(params string[] layerNames)
         {
