@@ -9,6 +9,13 @@ public static class Play
 {
     public static void Start(string prefsFile = null)
     {
+        Boot(prefsFile);
+        Host.Run(0.5f);
+    }
+
+    /// <summary>The Splash scene is built; its first frame has not run.</summary>
+    public static void Boot(string prefsFile = null)
+    {
         Host.Reset();
         Host.Echo = false;
         PlayerPrefs.Use(prefsFile);
@@ -20,7 +27,6 @@ public static class Play
         CCTV.shouldStopCameraMovement = false;
         Scenes.Register();
         Host.Start();
-        Host.Run(0.5f);
     }
 
     /// <summary>From the menu into the mission, past its briefing.</summary>
