@@ -54,7 +54,10 @@ public static class Commands
     {
         GameObject target = GameObject.Find(objectName);
         if (target == null || Camera.main == null) { Host.Log("nothing to tap: " + objectName); return; }
-        Vector3 screen = Camera.main.WorldToScreenPoint(target.transform.position);
+        Vector3 point = target.transform.position;
+        BoxCollider box = target.GetComponent<BoxCollider>();
+        if (box != null) point += target.transform.rotation * box.center;
+        Vector3 screen = Camera.main.WorldToScreenPoint(point);
         Host.Log("[tap] " + objectName + " at " + new Vector2(screen.x, screen.y));
         Host.QueueInput(() => Input.Mouse(screen, true));
         Host.Step();
