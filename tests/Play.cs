@@ -42,6 +42,28 @@ public static class Play
         }
     }
 
+    public static GameObject Player { get { return GameObject.FindGameObjectWithTag(Constant.TAG.PLAYER); } }
+    public static PlayerContoller Controller { get { return Player.GetComponent<PlayerContoller>(); } }
+
+    /// <summary>The player steps to (x, z), and a frame runs.</summary>
+    public static void PlayerAt(float x, float z)
+    {
+        Player.transform.position = new Vector3(x, 0, z);
+        Host.Step();
+    }
+
+    /// <summary>A 2-unit trigger volume with T on it, made inactive so its fields can be set before Awake.</summary>
+    public static T Zone<T>(string name, float x, float z, string tag = "Untagged") where T : Component
+    {
+        GameObject go = Scenes.Obj(name, null, new Vector3(x, 0, z), false, tag);
+        go.layer = Scenes.IgnoreRaycast;
+        Scenes.Trigger<BoxCollider>(go, new Vector3(2, 2, 2)).center = new Vector3(0, 1, 0);
+        return go.AddComponent<T>();
+    }
+
+    public static GameObject Thing(string name, bool active = false) { return Scenes.Obj(name, null, new Vector3(30, 0, 30), active); }
+    public static string Hint { get { return Get<UnityEngine.UI.Text>("HintText").text; } }
+
     public static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
     public static bool Printed(string line) { return Host.Output.Contains(line); }
     public static int Count(string line) { return Host.Output.Count(l => l == line); }
