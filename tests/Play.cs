@@ -25,6 +25,7 @@ public static class Play
         Constant.music = true;
         SoundManager.offSounds = false;
         CCTV.shouldStopCameraMovement = false;
+        Constant.isAmazonBuild = false;
         Scenes.Register();
         Host.Start();
     }
