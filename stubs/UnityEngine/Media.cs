@@ -99,7 +99,6 @@ namespace UnityEngine.UI
     public class Image : Behaviour
     {
         public float fillAmount = 1;
-        public Sprite sprite;
     }
 
     public class Text : Behaviour
