@@ -17,8 +17,6 @@ public class TapdaqHandler : MonoBehaviour
     {
         crossPromotionImage.gameObject.SetActive(true);
         TapdaqManager.Instance.ShowCrosspromotionAd(crossPromotionImage, AdTypes.CPOverAll, AdSizes.Small);
-        // The next screen gets a fresh one.
-        loadCrossPromotion(level);
     }
 
     public void ShowPHCrossPromotion(int level)

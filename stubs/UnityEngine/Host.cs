@@ -25,7 +25,7 @@ namespace UnityEngine
         internal static bool building;
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
         static readonly List<Action> queuedInput = new List<Action>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static int activeScene = -1, pendingScene = -1;
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 
@@ -109,7 +109,7 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Live()
         {
-            return objects.Where(go => !go.destroyed && !go.IsPrefab).ToArray();
+            return objects.Where(go => !go.destroyed && !go.IsPrefab);
         }
 
         static IEnumerable<MonoBehaviour> Behaviours()
@@ -184,13 +184,12 @@ namespace UnityEngine
 
         internal static MethodInfo Find(Type type, string name, int maxParameters)
         {
-            string key = type.FullName + ":" + name;
-            if (!methods.TryGetValue(key, out MethodInfo found))
+            if (!methods.TryGetValue((type, name), out MethodInfo found))
             {
                 for (Type t = type; t != null && found == null; t = t.BaseType)
                     found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
-                methods[key] = found;
+                methods[(type, name)] = found;
             }
             return found != null && found.GetParameters().Length <= maxParameters ? found : null;
         }
@@ -259,7 +258,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             if (!building && copy.activeInHierarchy)
-                foreach (GameObject go in objects.Where(o => map.ContainsValue(o)).ToArray())
+                foreach (GameObject go in map.Values.OfType<GameObject>().ToArray())
                     if (go.activeInHierarchy) foreach (Component c in go.components.ToArray()) Wake(c);
             return copy;
         }

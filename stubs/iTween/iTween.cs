@@ -12,7 +12,7 @@ public class iTween : MonoBehaviour
     enum Kind { Move, Rotate, RotateBy }
 
     Kind kind;
-    Vector3 from, to, by;
+    Vector3 from, to;
     bool local, looping;
     float duration, elapsed;
 
@@ -47,10 +47,7 @@ public class iTween : MonoBehaviour
     public static void RotateBy(GameObject target, Hashtable args)
     {
         Vector3 amount = new Vector3(Amount(args, "x"), Amount(args, "y"), Amount(args, "z"));
-        iTween tween = Launch(target, Kind.RotateBy, Vector3.zero, amount, args);
-        tween.by = amount;
-        tween.from = target.transform.localEulerAngles;
-        tween.local = true;
+        Launch(target, Kind.RotateBy, target.transform.localEulerAngles, amount, args).local = true;
     }
 
     static float Amount(Hashtable args, string key) { return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : 0; }
@@ -85,7 +82,7 @@ public class iTween : MonoBehaviour
     void Apply(float t)
     {
         if (kind == Kind.Move) { transform.position = Vector3.Lerp(from, to, t); return; }
-        Vector3 angles = kind == Kind.RotateBy ? from + by * t : Vector3.Lerp(from, to, t);
+        Vector3 angles = kind == Kind.RotateBy ? from + to * t : Vector3.Lerp(from, to, t);
         if (local) transform.localEulerAngles = angles;
         else transform.eulerAngles = angles;
     }
