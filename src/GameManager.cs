@@ -23,6 +23,8 @@ public class GameManager : MonoBehaviour
 
     public void OnLevelFail()
     {
+        if (state != GameState.PLAY)
+            return;
         state = GameState.LEVEL_FAIL;
         hud.ShowLevelFail();
     }

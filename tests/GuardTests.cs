@@ -54,6 +54,8 @@ public class GuardTests
         Host.Run(5);
         Assert.True(Play.Shown("LevelFailScreen"));
         Assert.True(Play.Printed("You Caught....."));
+        Assert.Equal(1, Play.Count("[sound] levelend"));
+        Assert.Single(Host.Output.FindAll(l => l.StartsWith("[analytics] progression Fail")));
     }
 
     [Fact]
