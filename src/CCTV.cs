@@ -64,10 +64,10 @@ public class CCTV : MonoBehaviour
                         {
                             nearest_NPC_wayPoint = i;
                         }
-                        if (nearest_NPC_wayPoint != -1
-                            && !waypointMovement[i + 1].GetComponent<NPC_Controller>().stunned
-                            && CalculateDistanceFromCCTV(waypointMovement[nearest_NPC_wayPoint].transform.position, hit.collider.gameObject.transform.position)
-                            >= CalculateDistanceFromCCTV(waypointMovement[i + 1].transform.position, hit.collider.gameObject.transform.position)
+                        if (!waypointMovement[i + 1].GetComponent<NPC_Controller>().stunned
+                            && (nearest_NPC_wayPoint == -1
+                            || CalculateDistanceFromCCTV(waypointMovement[nearest_NPC_wayPoint].transform.position, hit.collider.gameObject.transform.position)
+                            >= CalculateDistanceFromCCTV(waypointMovement[i + 1].transform.position, hit.collider.gameObject.transform.position))
                             )
                         {
                             nearest_NPC_wayPoint = i + 1;

@@ -177,6 +177,8 @@ public class HUD : MonoBehaviour
         {
             return;
         }
+        // A fail also ends the mission, so a win during the delay cannot show its screen too.
+        isLevelCompleted = true;
         HUD_Items.SetActive(false);
         joystick.SetActive(false);
         disableCountrols();

@@ -20,6 +20,7 @@ public class LineOfSight : MonoBehaviour
     public bool deactive;
 
     bool targetInLineOFSight;
+    Coroutine locating;
     RaycastHit hit;
 
     SphereCollider additionalLineOfSight;
@@ -46,7 +47,7 @@ public class LineOfSight : MonoBehaviour
             if (collision_obj.gameObject.tag == Target_Tag)
             {
                 targetInLineOFSight = true;
-                StartCoroutine(locateTarget(collision_obj.gameObject));
+                locating = StartCoroutine(locateTarget(collision_obj.gameObject));
             }
         }
 
@@ -54,9 +55,10 @@ public class LineOfSight : MonoBehaviour
 
     IEnumerator locateTarget(GameObject target)
     {
-        while (targetInLineOFSight)
+        while (targetInLineOFSight && !deactive)
         {
-            // Sight is rechecked every 0.4 s for as long as the target stays inside the volume.
+            // Sight is rechecked every 0.4 s for as long as the target stays inside the volume and
+            // no alert has deactivated this component.
             yield return new WaitForSeconds(.4f);
 
             // The ray aims 1 unit above the target's position and reaches 10 units. It counts only
@@ -97,7 +99,8 @@ public class LineOfSight : MonoBehaviour
         if (collision_obj.gameObject.tag == Target_Tag)
         {
             targetInLineOFSight = false;
-            StopCoroutine(locateTarget(collision_obj.gameObject));
+            if (locating != null)
+                StopCoroutine(locating);
         }
 
     }

@@ -89,10 +89,10 @@ public class MainMenu : MonoBehaviour
          levelScreen.SetActive(false);
 
         header.SetActive(false);
-        Constant.CurrLevel = levelIndex;
+        // A levelIndex below 1 is the storyboard's intro to mission 1, so it plays mission 1.
+        Constant.CurrLevel = Mathf.Max(levelIndex, 1);
         // The descriptions array is 0-based while levels are 1-based, so level 1 reads
-        // descriptions[0]. A levelIndex below 1 reads index -1 and throws before the storyboard
-        // branch is reached.
+        // descriptions[0].
         descriptionText.text = Constant.descriptions[Constant.CurrLevel - 1];
         GA_Manager.LogDesignEvent("MainMenu:LevelScreen:Level" + levelIndex);
 

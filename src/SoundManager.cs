@@ -62,7 +62,8 @@ public class SoundManager : MonoBehaviour {
 		float randompitch = Random.Range (lowPitchRange, highPitchRange);
 		efxSource.pitch = randompitch;
 		efxSource.clip = clips [randomIndex];
-		efxSource.Play ();
+		if(!offSounds)
+			efxSource.Play ();
 
 	}
 	public void StopSound(SoundEfect sound)

@@ -42,9 +42,9 @@ public class WayPointMovement : MonoBehaviour
 
     private void OnTriggerEnter(Collider objCollider)
     {
-        // Only the waypoint currently targeted counts; passing through any other waypoint is
-        // ignored.
-        if (objCollider.gameObject.tag == Constant.TAG.WAY_POINT && objCollider.gameObject == wayPointsData[nextLocation].gameObject)
+        // Only the waypoint currently targeted counts; passing through any other waypoint, or any
+        // before the first move, is ignored.
+        if (objCollider.gameObject.tag == Constant.TAG.WAY_POINT && nextLocation >= 0 && objCollider.gameObject == wayPointsData[nextLocation].gameObject)
         {
             if (!npc_controller.isAlert)
             {
@@ -124,9 +124,9 @@ public class WayPointMovement : MonoBehaviour
             distract_wayPoint.transform.position = pointForDistraction; //set the distract wayPoint to player(Bottle) position
             NavAgent.SetDestination(distract_wayPoint.transform.position); //set navAgent destination to player(Bottle) position
             // Step back one waypoint so that the next MoveToNextPosition increments to the same
-            // waypoint the character was heading to before the distraction. At index 0 it is left
-            // as is, so resuming continues from index 1.
-            if (nextLocation != 0)
+            // waypoint the character was heading to before the distraction. Before the first move
+            // (-1) it is left as is, so resuming starts at index 0.
+            if (nextLocation >= 0)
                 nextLocation--;
             npc_controller.lineOfSight.increaseLineOfSight();
             NavAgent.speed = distract_wayPoint.Navmesh_speed;

@@ -154,6 +154,20 @@ public class GuardTests
     }
 
     [Fact]
+    public void CctvSendsTheLastGuardWhenEveryOtherIsStunned()
+    {
+        Play.Mission(1);
+        NPC_Controller last = Scenes.Guard("Last", null, new Vector3(6, 0, -13), new[] { Scenes.WayPointAt("Post", null, new Vector3(6, 0, -12)) });
+        Host.Run(2);
+        Guard.GetComponent<NPC_Controller>().Stunned(100);
+        Camera(new Vector3(6, 3, -2));
+        Player.transform.position = new Vector3(6, 0, -1);
+        Host.Run(0.2f);
+        Assert.True(last.GetComponent<WayPointMovement>().isDistracted);
+        Assert.True(Play.Shown("AlertFrame"));
+    }
+
+    [Fact]
     public void StunGunAimsFiresStunsDropsThePocketAndRecharges()
     {
         Play.Mission(5);

@@ -48,13 +48,18 @@ public class MenuFlowTests
     }
 
     [Fact]
-    public void StoryboardContinueShowsTheBriefingAndSwitches()
+    public void TheIntroLevelShowsTheStoryboardWhoseContinueBriefsAndStartsMissionOne()
     {
         Play.Start();
+        Commands.Run("send MainMenu LevelButtonPressed 0");
+        Assert.True(Play.Shown("StoryBoard"));
+        Assert.False(Play.Shown("DescriptionPanel"));
         Commands.Run("send MainMenu ContinueStoryBoard");
-        Assert.True(Play.Shown("DescriptionPanel"));
+        Assert.False(Play.Shown("StoryBoard"));
+        Assert.Equal(Constant.descriptions[0], Play.Get<Text>("DescriptionText").text);
         Host.Run(2.1f);
         Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, Constant.CurrLevel);
     }
 
     [Fact]

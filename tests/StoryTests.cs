@@ -57,8 +57,10 @@ public class StoryTests
         Assert.True(Play.Printed("[sound] dresschange"));
         Assert.True(Play.Player.GetComponent<Animator>().GetBool("ChangeDress"));
         Assert.Equal(30, Play.Player.transform.position.x);
+        Assert.True(Play.Shown("Spiral"));
         Host.Run(1.6f);
         Assert.Equal("Take the key to the garden gate.", Play.Hint);
+        Assert.False(Play.Shown("Spiral"));
         Host.Run(1);
         Assert.True(Play.Shown("SelfieSpot"));
         Assert.False(Play.Controller.controller_3D.isAutoControled);
