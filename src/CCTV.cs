@@ -60,10 +60,6 @@ public class CCTV : MonoBehaviour
                     // later one; -1 means every NPC is stunned.
                     for (int i = 0; i < waypointMovement.Length - 1; i++)
                     {
-                        if (nearest_NPC_wayPoint == -1 && !waypointMovement[i].GetComponent<NPC_Controller>().stunned)
-                        {
-                            nearest_NPC_wayPoint = i;
-                        }
                         if (!waypointMovement[i + 1].GetComponent<NPC_Controller>().stunned
                             && (nearest_NPC_wayPoint == -1
                             || CalculateDistanceFromCCTV(waypointMovement[nearest_NPC_wayPoint].transform.position, hit.collider.gameObject.transform.position)
