@@ -117,7 +117,7 @@ public class WayPointMovement : MonoBehaviour
             }
             
             GameObject go = GameObject.FindGameObjectWithTag(Constant.TAG.DISTRACT_WAY_POINT);
-            distract_wayPoint = (Instantiate(go)).GetComponent<DistractWayPoint>(); //add distract wayPoints in ref variable
+            distract_wayPoint = Instantiate(go).GetComponent<DistractWayPoint>(); //add distract wayPoints in ref variable
 
 
 
