@@ -62,8 +62,8 @@ public class CCTV : MonoBehaviour
                     {
                         if (!waypointMovement[i + 1].GetComponent<NPC_Controller>().stunned
                             && (nearest_NPC_wayPoint == -1
-                            || CalculateDistanceFromCCTV(waypointMovement[nearest_NPC_wayPoint].transform.position, hit.collider.gameObject.transform.position)
-                            >= CalculateDistanceFromCCTV(waypointMovement[i + 1].transform.position, hit.collider.gameObject.transform.position))
+                            || CalculateDistance(waypointMovement[nearest_NPC_wayPoint].transform.position, hit.collider.gameObject.transform.position)
+                            >= CalculateDistance(waypointMovement[i + 1].transform.position, hit.collider.gameObject.transform.position))
                             )
                         {
                             nearest_NPC_wayPoint = i + 1;
@@ -82,7 +82,7 @@ public class CCTV : MonoBehaviour
         }
     }
 
-    float CalculateDistanceFromCCTV(Vector3 point1, Vector3 point2)
+    float CalculateDistance(Vector3 point1, Vector3 point2)
     {
         return Mathf.Abs(Vector3.Distance(point1, point2));
     }
