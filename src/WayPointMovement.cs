@@ -79,7 +79,9 @@ public class WayPointMovement : MonoBehaviour
     {
         if (wayPointsData.Length <= 0)
             return;
-        if (!npc_controller.stunned)
+        // A move queued while stunned or distracted leaves the character where it is going; the
+        // route goes on when the distraction ends (redowayPointsMovementWithWait).
+        if (!npc_controller.stunned && !isDistracted)
         {
             if (nextLocation == wayPointsData.Length - 1 && isLoop)
             {

@@ -123,8 +123,12 @@ public class StoryTests
         Host.Run(1.1f);
         Assert.True(Play.Printed("[sound] cctv_alarm"));
         Assert.True(Play.Shown("BathroomGuard"));
-        Assert.True(GameObject.Find("BathroomGuard").GetComponent<WayPointMovement>().isDistracted);
+        GameObject guard = GameObject.Find("BathroomGuard");
+        Assert.True(guard.GetComponent<WayPointMovement>().isDistracted);
         Assert.True(Play.Controller.controller_3D.isAutoControled);
+        float before = Vector3.Distance(guard.transform.position, Play.Player.transform.position);
+        Host.Run(3);
+        Assert.True(before - Vector3.Distance(guard.transform.position, Play.Player.transform.position) > 3);
     }
 
     [Fact]
